@@ -42,6 +42,12 @@ public class ImageArraySettingsType : MonoBehaviour {
 public class RandomBackground : MonoBehaviour {
 
 	void Start () {
+		Image image = GetComponent<Image>();
+		if (image)
+		{
+			Sprite[] backgrounds = CyneVik.GameConstructor.GameConstructor.Instance.gameBackgrounds;
+			image.sprite = backgrounds[UnityEngine.Random.Range(0, backgrounds.Length)];
+		}
 	}
 }
 
@@ -69,7 +75,7 @@ namespace CyneVik.GameConstructor.SettingTypes
 
 
         public string GetId() {
-            return "hui";
+            return collection[0].name;
         }
 		
 		[Obsolete("Use GetId instead.")]
