@@ -103,7 +103,7 @@ public class AdManager : MonoBehaviour
 		rewardedVideoFinishedCallback = null;
 		rewardedVideoFailedCallback = null;
 
-		if (HasUnityVideo ()) 
+		if (HasUnityRewardedVideo ()) 
 		{
 			StartCoroutine (ShowUnityAdRewardedCoroutine());
 		}
@@ -115,7 +115,7 @@ public class AdManager : MonoBehaviour
 
 	/// <summary>
 	/// This overload ignores the ad spacing and never falls back to Chartboost; the failed callback
-	/// must be non-null when no Unity video is ready.
+	/// must be non-null when no Unity rewarded video is ready.
 	/// </summary>
 	public void ShowVideoRewarded(MyCallbackDeligate _rewardedVideoFinishedCallback, MyCallbackDeligate _rewardedVideoFailedCallback)
 	{
@@ -125,7 +125,7 @@ public class AdManager : MonoBehaviour
 		rewardedVideoFinishedCallback = _rewardedVideoFinishedCallback;
 		rewardedVideoFailedCallback = _rewardedVideoFailedCallback;
 
-		if (HasUnityVideo ()) 
+		if (HasUnityRewardedVideo ()) 
 		{
 			StartCoroutine (ShowUnityAdRewardedCoroutine());
 		}

@@ -256,6 +256,7 @@ namespace UnityEngine
 			Advertisements.Advertisement.isSupported = true;
 			Advertisements.Advertisement.isInitialized = false;
 			Advertisements.Advertisement.nextResult = Advertisements.ShowResult.Finished;
+			Advertisements.Advertisement.notReady.Clear();
 			ChartboostSDK.Chartboost.initialized = ChartboostSDK.Chartboost.autoCache = false;
 			ChartboostSDK.Chartboost.cached.Clear();
 		}

@@ -160,10 +160,12 @@ public class JobTests
 	public void RewardedVideoWithCallbacks_WithoutUnityVideo_FailsAtOnce()
 	{
 		AdManager ads = Ads();
+		int failed = 0;
+		Advertisement.notReady.Add("rewardedVideo");
+		ads.ShowVideoRewarded(null, () => failed++);
 		Advertisement.isInitialized = false;
-		bool failed = false;
-		ads.ShowVideoRewarded(null, () => failed = true);
-		Assert.True(failed);
+		ads.ShowVideoRewarded(null, () => failed++);
+		Assert.Equal(2, failed);
 	}
 
 	[Fact]
