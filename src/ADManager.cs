@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using CyneVik.GameConstructor;
-using System.Security.Cryptography;
 using UnityEngine.Advertisements;
 
 /// <summary>
@@ -93,13 +92,13 @@ public class AdManager : MonoBehaviour
 
 	public void ShowVideoRewarded()
 	{
-		// Clearing the callbacks stops a previous caller's reward handlers from firing for this
-		// ad.
 		if (GameConstructor.Instance.godmode || nextAdTime > Time.time) {
 			Debug.Log ("can not show video");
 			return;
 		}
 
+		// Clearing the callbacks stops a previous caller's reward handlers from firing for this
+		// ad.
 		rewardedVideoFinishedCallback = null;
 		rewardedVideoFailedCallback = null;
 
