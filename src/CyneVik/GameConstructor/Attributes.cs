@@ -18,7 +18,7 @@ namespace CyneVik.GameConstructor
 			FieldName = name;
 		}
 
-		// Use this to specify that this field must be compared for fame length against all others serialized in same class
+		// Use this to specify that this field must be compared for same length against all others serialized in same class
 		public SameArraySizeAttribute()
 		{
 			FieldName = null;
